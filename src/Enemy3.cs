@@ -1,0 +1,138 @@
+using UnityEngine;
+
+public class Enemy3 : MonoBehaviour
+{
+    public static Rigidbody2D rbEnemy;
+    public static Animator arEnemy;
+    public static float speed = 3f;
+    public static bool facingLeft = true;
+    
+    float idle;
+    float walk;
+    Vector3 distanceBetweenPlayerAndEnemy;
+    Transform tmPlayer;
+    bool followingPlayer = false;
+    float health = 100f;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Static fields are shared, so the last Enemy3 to start owns these references.
+        rbEnemy = GetComponent<Rigidbody2D>();
+        arEnemy = GetComponent<Animator>();
+        idle = UnityEngine.Random.Range(3, 8);
+        tmPlayer = GameObject.Find("Player").GetComponent<Transform>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (health > 0)
+        {
+            // Uses the previous frame's distance because the distance is updated later in this
+            // method.
+            rbEnemy.velocity = new Vector2(facing() * speed, rbEnemy.velocity.y);
+            arEnemy.SetFloat("speed", speed);
+            this.transform.localScale = new Vector3(facing(), transform.localScale.y, transform.localScale.z);
+
+            if (Player.health > 0 && followingPlayer == true)
+            {
+                Attack();
+            }
+            else
+            {
+                arEnemy.SetBool("attack", false);
+                Transform();
+            }
+        }
+        distanceBetweenPlayerAndEnemy.x = tmPlayer.position.x - this.transform.position.x;
+        distanceBetweenPlayerAndEnemy.y = tmPlayer.position.y - this.transform.position.y;
+
+        // Following requires the player within 2 units vertically and 10 horizontally.
+        if (distanceBetweenPlayerAndEnemy.y == Mathf.Clamp(distanceBetweenPlayerAndEnemy.y, -2, 2) &&
+            distanceBetweenPlayerAndEnemy.x == Mathf.Clamp(distanceBetweenPlayerAndEnemy.x, -10, 10))
+        {
+            followingPlayer = true;
+        }
+        else
+        {
+            followingPlayer = false;
+        }
+
+        if (health <= 0)
+        {
+            arEnemy.SetTrigger("dead");
+            // After 5 seconds only the sprite is removed; the object and its collider stay in the
+            // scene.
+            Destroy(GetComponent<SpriteRenderer>(), 5f);
+        }
+
+
+    }
+
+    float facing()
+    {
+        return facingLeft ? -1 : 1;
+    }
+
+    void Attack()
+    {
+        // A 2 unit margin before turning avoids jitter when the player is directly above or below.
+        if (distanceBetweenPlayerAndEnemy.x > 2 && facingLeft == true)
+        {
+            facingLeft = false;
+        }
+        else if (distanceBetweenPlayerAndEnemy.x < -2 && facingLeft == false)
+        {
+            facingLeft = true;
+        }
+
+        if (distanceBetweenPlayerAndEnemy.x == Mathf.Clamp(distanceBetweenPlayerAndEnemy.x, -2, 2))
+        {
+            arEnemy.SetBool("attack", true);
+            rbEnemy.velocity = new Vector2(0f, rbEnemy.velocity.y);
+        }
+        else
+        {
+            arEnemy.SetBool("attack", false);
+            // Chase speed 5 stays until the patrol timers pick a new speed.
+            speed = 5;
+        }
+    }
+    void Transform()
+    {
+        // Alternates idle (3 to 7 s, speed 0) and walk (10 to 14 s, speed 3 to 7); integer Range
+        // excludes the upper bound.
+        if (idle > 0)
+        {
+            idle -= Time.deltaTime;
+            if (idle < 0)
+            {
+                walk = UnityEngine.Random.Range(10, 15);
+                speed = UnityEngine.Random.Range(3, 8);
+            }
+        }
+
+        if (walk > 0)
+        {
+            walk -= Time.deltaTime;
+            if (walk < 0)
+            {
+                idle = UnityEngine.Random.Range(3, 8);
+                speed = 0; 
+            }
+        }
+
+    }
+
+    private void OnTriggerEnter2D(Collider2D player)
+    {
+        if(player.gameObject.tag == "Player" && Player.melee == true && health > 0)
+        {
+            // A single melee hit takes all 100 health.
+            health -= 100f;
+            arEnemy.SetTrigger("damage");
+            print("Enemy: " + health);
+        }
+    }
+}

@@ -1,0 +1,136 @@
+using UnityEngine;
+
+public class Enemy4 : MonoBehaviour
+{
+    public static Rigidbody2D rbEnemy;
+    public static Animator arEnemy;
+    public static float speed = 3f;
+    public static bool facingLeft = true;
+    
+    float idle;
+    float walk;
+    Vector3 distanceBetweenPlayerAndEnemy;
+    Transform tmPlayer;
+    bool followingPlayer = false;
+    float health = 100f;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // These statics are shared across instances; the last Enemy4 to start wins.
+        rbEnemy = GetComponent<Rigidbody2D>();
+        arEnemy = GetComponent<Animator>();
+        idle = UnityEngine.Random.Range(3, 8);
+        tmPlayer = GameObject.Find("Player").GetComponent<Transform>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (health > 0)
+        {
+            // Moves using last frame's distance since distance is recomputed below.
+            rbEnemy.velocity = new Vector2(facing() * speed, rbEnemy.velocity.y);
+            arEnemy.SetFloat("speed", speed);
+            this.transform.localScale = new Vector3(facing(), transform.localScale.y, transform.localScale.z);
+
+            if (Player.health > 0 && followingPlayer == true)
+            {
+                Attack();
+            }
+            else
+            {
+                arEnemy.SetBool("attack", false);
+                Transform();
+            }
+        }
+        distanceBetweenPlayerAndEnemy.x = tmPlayer.position.x - this.transform.position.x;
+        distanceBetweenPlayerAndEnemy.y = tmPlayer.position.y - this.transform.position.y;
+
+        // Chase range is 2 units vertically and 10 horizontally from the player.
+        if (distanceBetweenPlayerAndEnemy.y == Mathf.Clamp(distanceBetweenPlayerAndEnemy.y, -2, 2) &&
+            distanceBetweenPlayerAndEnemy.x == Mathf.Clamp(distanceBetweenPlayerAndEnemy.x, -10, 10))
+        {
+            followingPlayer = true;
+        }
+        else
+        {
+            followingPlayer = false;
+        }
+
+        if (health <= 0)
+        {
+            arEnemy.SetTrigger("dead");
+            // Only the SpriteRenderer is destroyed after 5 seconds; collider and object remain.
+            Destroy(GetComponent<SpriteRenderer>(), 5f);
+        }
+
+
+    }
+
+    float facing()
+    {
+        return facingLeft ? -1 : 1;
+    }
+
+    void Attack()
+    {
+        // Turning only past 2 units prevents flipping back and forth near the player.
+        if (distanceBetweenPlayerAndEnemy.x > 2 && facingLeft == true)
+        {
+            facingLeft = false;
+        }
+        else if (distanceBetweenPlayerAndEnemy.x < -2 && facingLeft == false)
+        {
+            facingLeft = true;
+        }
+
+        if (distanceBetweenPlayerAndEnemy.x == Mathf.Clamp(distanceBetweenPlayerAndEnemy.x, -2, 2))
+        {
+            arEnemy.SetBool("attack", true);
+            rbEnemy.velocity = new Vector2(0f, rbEnemy.velocity.y);
+        }
+        else
+        {
+            arEnemy.SetBool("attack", false);
+            // Speed 5 carries over into patrol until the next timer roll.
+            speed = 5;
+        }
+    }
+    void Transform()
+    {
+        // Idle runs 3 to 7 s at speed 0, walk 10 to 14 s at speed 3 to 7, each starting when the
+        // other ends.
+        if (idle > 0)
+        {
+            idle -= Time.deltaTime;
+            if (idle < 0)
+            {
+                walk = UnityEngine.Random.Range(10, 15);
+                speed = UnityEngine.Random.Range(3, 8);
+            }
+        }
+
+        if (walk > 0)
+        {
+            walk -= Time.deltaTime;
+            if (walk < 0)
+            {
+                idle = UnityEngine.Random.Range(3, 8);
+                speed = 0; 
+            }
+        }
+
+    }
+
+    private void OnTriggerEnter2D(Collider2D player)
+    {
+        if(player.gameObject.tag == "Player" && Player.melee == true && health > 0)
+        {
+            // One melee contact drops health from 100 to 0.
+            health -= 100f;
+            arEnemy.SetTrigger("damage");
+            print("Enemy: " + health);
+        }
+    }
+}

@@ -1,0 +1,134 @@
+using UnityEngine;
+
+public class Enemy5 : MonoBehaviour
+{
+    public static Rigidbody2D rbEnemy;
+    public static Animator arEnemy;
+    public static float speed = 3f;
+    public static bool facingLeft = true;
+    
+    float idle;
+    float walk;
+    Vector3 distanceBetweenPlayerAndEnemy;
+    Transform tmPlayer;
+    bool followingPlayer = false;
+    float health = 100f;
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Shared statics: the last Enemy5 to start supplies the body and animator used by all.
+        rbEnemy = GetComponent<Rigidbody2D>();
+        arEnemy = GetComponent<Animator>();
+        idle = UnityEngine.Random.Range(3, 8);
+        tmPlayer = GameObject.Find("Player").GetComponent<Transform>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (health > 0)
+        {
+            // Uses the distance from the previous frame, recomputed further down.
+            rbEnemy.velocity = new Vector2(facing() * speed, rbEnemy.velocity.y);
+            arEnemy.SetFloat("speed", speed);
+            this.transform.localScale = new Vector3(facing(), transform.localScale.y, transform.localScale.z);
+
+            if (Player.health > 0 && followingPlayer == true)
+            {
+                Attack();
+            }
+            else
+            {
+                arEnemy.SetBool("attack", false);
+                Transform();
+            }
+        }
+        distanceBetweenPlayerAndEnemy.x = tmPlayer.position.x - this.transform.position.x;
+        distanceBetweenPlayerAndEnemy.y = tmPlayer.position.y - this.transform.position.y;
+
+        // Following needs the player within 2 units vertically and 10 horizontally.
+        if (distanceBetweenPlayerAndEnemy.y == Mathf.Clamp(distanceBetweenPlayerAndEnemy.y, -2, 2) &&
+            distanceBetweenPlayerAndEnemy.x == Mathf.Clamp(distanceBetweenPlayerAndEnemy.x, -10, 10))
+        {
+            followingPlayer = true;
+        }
+        else
+        {
+            followingPlayer = false;
+        }
+
+        if (health <= 0)
+        {
+            arEnemy.SetTrigger("dead");
+            // Removes only the renderer after 5 seconds; the collider stays.
+            Destroy(GetComponent<SpriteRenderer>(), 5f);
+        }
+
+
+    }
+
+    float facing()
+    {
+        return facingLeft ? -1 : 1;
+    }
+
+    void Attack()
+    {
+        // The 2 unit margin stops jitter when the player is close.
+        if (distanceBetweenPlayerAndEnemy.x > 2 && facingLeft == true)
+        {
+            facingLeft = false;
+        }
+        else if (distanceBetweenPlayerAndEnemy.x < -2 && facingLeft == false)
+        {
+            facingLeft = true;
+        }
+
+        if (distanceBetweenPlayerAndEnemy.x == Mathf.Clamp(distanceBetweenPlayerAndEnemy.x, -2, 2))
+        {
+            arEnemy.SetBool("attack", true);
+            rbEnemy.velocity = new Vector2(0f, rbEnemy.velocity.y);
+        }
+        else
+        {
+            arEnemy.SetBool("attack", false);
+            // Chase speed 5 lingers until patrol rolls a new one.
+            speed = 5;
+        }
+    }
+    void Transform()
+    {
+        // Idle of 3 to 7 s at speed 0 and walk of 10 to 14 s at speed 3 to 7 alternate.
+        if (idle > 0)
+        {
+            idle -= Time.deltaTime;
+            if (idle < 0)
+            {
+                walk = UnityEngine.Random.Range(10, 15);
+                speed = UnityEngine.Random.Range(3, 8);
+            }
+        }
+
+        if (walk > 0)
+        {
+            walk -= Time.deltaTime;
+            if (walk < 0)
+            {
+                idle = UnityEngine.Random.Range(3, 8);
+                speed = 0; 
+            }
+        }
+
+    }
+
+    private void OnTriggerEnter2D(Collider2D player)
+    {
+        if(player.gameObject.tag == "Player" && Player.melee == true && health > 0)
+        {
+            // A full 100 damage makes one melee hit lethal.
+            health -= 100f;
+            arEnemy.SetTrigger("damage");
+            print("Enemy: " + health);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EnemyDamageBehaviour : StateMachineBehaviour
+{
+    override public void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+        // Keeps the enemy from sliding while the damage animation plays; only x is zeroed so
+        // falling continues.
+        Enemy.rbEnemy.velocity = new Vector2(0f, Enemy.rbEnemy.velocity.y);
+    }
+}
