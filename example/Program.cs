@@ -21,7 +21,7 @@ public static class Program
     static void Step(string[] words)
     {
         int first = 0;
-        int frames = 1;
+        int frames;
         if (words.Length > 0 && int.TryParse(words[0], out frames)) first = 1; else frames = 1;
         bool Held(string word) => Array.IndexOf(words, word, first) >= 0;
 
