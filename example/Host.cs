@@ -120,15 +120,18 @@ public static class Host
         return go;
     }
 
-    // An enemy of each type, with its sensor at the platform's edge carrying the matching EndWay.
-    static void Enemy<TEnemy, TEndWay>(float x) where TEnemy : MonoBehaviour, new() where TEndWay : MonoBehaviour, new()
+    // An enemy of each type, with its child sensor at the platform's edge carrying the matching EndWay.
+    public static GameObject Enemy<TEnemy, TEndWay>(float x) where TEnemy : MonoBehaviour, new() where TEndWay : MonoBehaviour, new()
     {
         GameObject enemy = Body(typeof(TEnemy).Name, "Enemy", x);
         enemy.AddComponent<Animator>();
         enemy.AddComponent<SpriteRenderer>();
         enemy.AddComponent<TEnemy>();
         enemies.Add(enemy);
-        Thing(typeof(TEndWay).Name, "Untagged", x - 5).AddComponent<TEndWay>();
+        GameObject sensor = Thing(typeof(TEndWay).Name, "Untagged", x - 5);
+        sensor.AddComponent<TEndWay>();
+        sensor.transform.parent = enemy.transform;
+        return enemy;
     }
 
     // The AudioSource and its clip come before MusicContinue, whose Awake reads them.

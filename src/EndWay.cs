@@ -5,10 +5,11 @@ public class EndWay : MonoBehaviour
     private void OnTriggerExit2D(Collider2D EndWay)
     {
         // Fires when this trigger leaves a Ground collider, i.e. at a platform edge, flipping the
-        // shared direction of every Enemy.
+        // direction of the Enemy that carries it.
         if (EndWay.gameObject.tag == "Ground")
         {
-            Enemy.facingLeft = !Enemy.facingLeft;
+            Enemy enemy = GetComponentInParent<Enemy>();
+            enemy.facingLeft = !enemy.facingLeft;
         }
     }
 }

@@ -4,10 +4,11 @@ public class EndWay2 : MonoBehaviour
 {
     private void OnTriggerExit2D(Collider2D EndWay)
     {
-        // Leaving Ground flips the static direction shared by all Enemy2 instances.
+        // Leaving Ground flips the direction of the Enemy2 that carries this sensor.
         if (EndWay.gameObject.tag == "Ground")
         {
-            Enemy2.facingLeft = !Enemy2.facingLeft;
+            Enemy2 enemy = GetComponentInParent<Enemy2>();
+            enemy.facingLeft = !enemy.facingLeft;
         }
     }
 }

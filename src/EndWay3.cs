@@ -4,10 +4,11 @@ public class EndWay3 : MonoBehaviour
 {
     private void OnTriggerExit2D(Collider2D EndWay)
     {
-        // Leaving Ground flips the static direction shared by all Enemy3 instances.
+        // Leaving Ground flips the direction of the Enemy3 that carries this sensor.
         if ( EndWay.gameObject.tag == "Ground")
         {
-            Enemy3.facingLeft = !Enemy3.facingLeft;
+            Enemy3 enemy = GetComponentInParent<Enemy3>();
+            enemy.facingLeft = !enemy.facingLeft;
         }
     }
 }

@@ -4,10 +4,11 @@ public class EndWay4 : MonoBehaviour
 {
     private void OnTriggerExit2D(Collider2D EndWay)
     {
-        // Leaving Ground flips the static direction shared by all Enemy4 instances.
+        // Leaving Ground flips the direction of the Enemy4 that carries this sensor.
         if ( EndWay.gameObject.tag == "Ground")
         {
-            Enemy4.facingLeft = !Enemy4.facingLeft;
+            Enemy4 enemy = GetComponentInParent<Enemy4>();
+            enemy.facingLeft = !enemy.facingLeft;
         }
     }
 }

@@ -6,8 +6,9 @@ public class EndWay6 : MonoBehaviour
     {
         if (EndWay.gameObject.tag == "Ground")
         {
-            // Leaving Ground flips the static direction shared by all Enemy6 instances.
-            Enemy6.facingLeft = !Enemy6.facingLeft;
+            // Leaving Ground flips the direction of the Enemy6 that carries this sensor.
+            Enemy6 enemy = GetComponentInParent<Enemy6>();
+            enemy.facingLeft = !enemy.facingLeft;
         }
     }
 }

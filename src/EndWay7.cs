@@ -6,8 +6,9 @@ public class EndWay7 : MonoBehaviour
     {
         if (EndWay.gameObject.tag == "Ground")
         {
-            // Leaving Ground flips the static direction shared by all Enemy7 instances.
-            Enemy7.facingLeft = !Enemy7.facingLeft;
+            // Leaving Ground flips the direction of the Enemy7 that carries this sensor.
+            Enemy7 enemy = GetComponentInParent<Enemy7>();
+            enemy.facingLeft = !enemy.facingLeft;
         }
     }
 }

@@ -2,14 +2,10 @@ using UnityEngine;
 
 public class Enemy : MonoBehaviour
 {
-    /// <summary>
-    /// These statics are overwritten by each instance's Start, so with several Enemy objects they
-    /// refer to whichever started last.
-    /// </summary>
-    public static Rigidbody2D rbEnemy;
-    public static Animator arEnemy;
-    public static float speed = 3f;
-    public static bool facingLeft = true;
+    public Rigidbody2D rbEnemy;
+    public Animator arEnemy;
+    public float speed = 3f;
+    public bool facingLeft = true;
     
     float idle;
     float walk;
@@ -65,6 +61,7 @@ public class Enemy : MonoBehaviour
         if(health <= 0)
         {
             arEnemy.SetTrigger("dead");
+            arEnemy.SetBool("attack", false);
             // Only the sprite renderer is removed, after 5 seconds; the object and its collider
             // stay.
             Destroy(GetComponent<SpriteRenderer>(), 5f);

@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class Enemy2 : MonoBehaviour
 {
-    public static Rigidbody2D rbEnemy;
-    public static Animator arEnemy;
-    public static float speed = 3f;
-    public static bool facingLeft = true;
+    public Rigidbody2D rbEnemy;
+    public Animator arEnemy;
+    public float speed = 3f;
+    public bool facingLeft = true;
     
     float idle;
     float walk;
@@ -58,6 +58,7 @@ public class Enemy2 : MonoBehaviour
         if(health <= 0)
         {
             arEnemy.SetTrigger("dead");
+            arEnemy.SetBool("attack", false);
             // Only the renderer is destroyed after 5 seconds; the collider and object remain.
             Destroy(GetComponent<SpriteRenderer>(), 5f);
         }

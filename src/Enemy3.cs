@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class Enemy3 : MonoBehaviour
 {
-    public static Rigidbody2D rbEnemy;
-    public static Animator arEnemy;
-    public static float speed = 3f;
-    public static bool facingLeft = true;
+    public Rigidbody2D rbEnemy;
+    public Animator arEnemy;
+    public float speed = 3f;
+    public bool facingLeft = true;
     
     float idle;
     float walk;
@@ -17,7 +17,6 @@ public class Enemy3 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Static fields are shared, so the last Enemy3 to start owns these references.
         rbEnemy = GetComponent<Rigidbody2D>();
         arEnemy = GetComponent<Animator>();
         idle = UnityEngine.Random.Range(3, 8);
@@ -62,6 +61,7 @@ public class Enemy3 : MonoBehaviour
         if (health <= 0)
         {
             arEnemy.SetTrigger("dead");
+            arEnemy.SetBool("attack", false);
             // After 5 seconds only the sprite is removed; the object and its collider stay in the
             // scene.
             Destroy(GetComponent<SpriteRenderer>(), 5f);

@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class Enemy4 : MonoBehaviour
 {
-    public static Rigidbody2D rbEnemy;
-    public static Animator arEnemy;
-    public static float speed = 3f;
-    public static bool facingLeft = true;
+    public Rigidbody2D rbEnemy;
+    public Animator arEnemy;
+    public float speed = 3f;
+    public bool facingLeft = true;
     
     float idle;
     float walk;
@@ -17,7 +17,6 @@ public class Enemy4 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // These statics are shared across instances; the last Enemy4 to start wins.
         rbEnemy = GetComponent<Rigidbody2D>();
         arEnemy = GetComponent<Animator>();
         idle = UnityEngine.Random.Range(3, 8);
@@ -61,6 +60,7 @@ public class Enemy4 : MonoBehaviour
         if (health <= 0)
         {
             arEnemy.SetTrigger("dead");
+            arEnemy.SetBool("attack", false);
             // Only the SpriteRenderer is destroyed after 5 seconds; collider and object remain.
             Destroy(GetComponent<SpriteRenderer>(), 5f);
         }

@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class Enemy5 : MonoBehaviour
 {
-    public static Rigidbody2D rbEnemy;
-    public static Animator arEnemy;
-    public static float speed = 3f;
-    public static bool facingLeft = true;
+    public Rigidbody2D rbEnemy;
+    public Animator arEnemy;
+    public float speed = 3f;
+    public bool facingLeft = true;
     
     float idle;
     float walk;
@@ -16,7 +16,6 @@ public class Enemy5 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Shared statics: the last Enemy5 to start supplies the body and animator used by all.
         rbEnemy = GetComponent<Rigidbody2D>();
         arEnemy = GetComponent<Animator>();
         idle = UnityEngine.Random.Range(3, 8);
@@ -60,6 +59,7 @@ public class Enemy5 : MonoBehaviour
         if (health <= 0)
         {
             arEnemy.SetTrigger("dead");
+            arEnemy.SetBool("attack", false);
             // Removes only the renderer after 5 seconds; the collider stays.
             Destroy(GetComponent<SpriteRenderer>(), 5f);
         }

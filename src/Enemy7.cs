@@ -1,15 +1,11 @@
 using UnityEngine;
 
-/// <summary>
-/// Speed, facing and the Rigidbody2D and Animator references are static, so every Enemy7 shares
-/// them. Player reads arEnemy.
-/// </summary>
 public class Enemy7 : MonoBehaviour
 {
-    public static Rigidbody2D rbEnemy;
-    public static Animator arEnemy;
-    public static float speed = 3f;
-    public static bool facingLeft = true;
+    public Rigidbody2D rbEnemy;
+    public Animator arEnemy;
+    public float speed = 3f;
+    public bool facingLeft = true;
     private float idle;
     private float walk;
     private Vector3 distanceBetweenPlayerAndEnemy;
@@ -64,6 +60,7 @@ public class Enemy7 : MonoBehaviour
         if (health <= 0)
         {
             arEnemy.SetTrigger("dead");
+            arEnemy.SetBool("attack", false);
             Destroy(GetComponent<SpriteRenderer>(), 5);
         }
     }

@@ -7,6 +7,7 @@ public class EnemyAttackBehaviour : StateMachineBehaviour
     {
         // Zeroes horizontal velocity every animator move step so the enemy stands still while
         // attacking, keeping vertical velocity so gravity still applies.
-        Enemy.rbEnemy.velocity = new Vector2(0f, Enemy.rbEnemy.velocity.y);
+        Rigidbody2D rbEnemy = animator.GetComponent<Rigidbody2D>();
+        rbEnemy.velocity = new Vector2(0f, rbEnemy.velocity.y);
     }
 }

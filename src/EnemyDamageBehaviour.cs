@@ -6,6 +6,7 @@ public class EnemyDamageBehaviour : StateMachineBehaviour
     {
         // Keeps the enemy from sliding while the damage animation plays; only x is zeroed so
         // falling continues.
-        Enemy.rbEnemy.velocity = new Vector2(0f, Enemy.rbEnemy.velocity.y);
+        Rigidbody2D rbEnemy = animator.GetComponent<Rigidbody2D>();
+        rbEnemy.velocity = new Vector2(0f, rbEnemy.velocity.y);
     }
 }

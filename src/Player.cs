@@ -121,10 +121,8 @@ public class Player : MonoBehaviour
     {
         if (other.gameObject.tag == "Enemy")
         {
-            // Checks each enemy type's shared attack flag, not the touching enemy's own. Any
-            // contact while one is attacking costs 20.
-            if (Enemy.arEnemy.GetBool("attack") || Enemy2.arEnemy.GetBool("attack") || Enemy3.arEnemy.GetBool("attack")
-                || Enemy4.arEnemy.GetBool("attack") || Enemy5.arEnemy.GetBool("attack") || Enemy6.arEnemy.GetBool("attack") || Enemy7.arEnemy.GetBool("attack"))
+            // Contact with an enemy that is attacking costs 20.
+            if (other.GetComponent<Animator>().GetBool("attack"))
             {
                 health -= 20;
                 myAnimator.SetTrigger("damage");

@@ -115,6 +115,17 @@ namespace UnityEngine
         {
             return gameObject.GetComponent<T>();
         }
+
+        // This object's component, or else the nearest parent's.
+        public T GetComponentInParent<T>() where T : Component
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                T found = t.GetComponent<T>();
+                if (found != null) return found;
+            }
+            return null;
+        }
     }
 
     public class MonoBehaviour : Component
@@ -129,6 +140,7 @@ namespace UnityEngine
 
     public class Transform : Component
     {
+        public Transform parent { get; set; }
         public Vector3 position { get; set; }
         public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
         public Vector3 eulerAngles { get; private set; }

@@ -102,6 +102,8 @@ public class GameTests
     [Fact]
     public void MeleeKillsEachEnemyTouchedInTheMeleeState()
     {
+        foreach (string name in enemyNames) GameObject.Find(name).transform.position = new Vector3(1, 0, 0);
+        Frames(2);
         Engine.SetKey(KeyCode.V, true);
         Engine.Step(Host.FrameLength);
         Assert.True(animator.GetBool("melee"));
@@ -121,11 +123,16 @@ public class GameTests
             Engine.Touch(player, enemy);
             Assert.True(enemy.GetComponent<Animator>().GetBool("damage"));
         }
+        // Each strike also met an attacking enemy; a dead one attacks no more.
+        Player.health = 100;
         Host.Frame();
         foreach (string name in enemyNames)
         {
-            Assert.True(GameObject.Find(name).GetComponent<Animator>().GetBool("dead"));
+            GameObject enemy = GameObject.Find(name);
+            Assert.True(enemy.GetComponent<Animator>().GetBool("dead"));
+            Engine.Touch(player, enemy);
         }
+        Assert.Equal(100, Player.health);
         Frames(244);
         Assert.True(GameObject.Find("Enemy").GetComponent<SpriteRenderer>() != null);
         Frames(10);
@@ -150,7 +157,7 @@ public class GameTests
         GameObject enemy = GameObject.Find("Enemy3");
         enemy.transform.position = new Vector3(1, 0, 0);
         Frames(2);
-        Assert.True(Enemy3.arEnemy.GetBool("attack"));
+        Assert.True(enemy.GetComponent<Animator>().GetBool("attack"));
 
         Engine.SetAxis("Horizontal", 1);
         Engine.Touch(player, enemy);
@@ -241,23 +248,27 @@ public class GameTests
     {
         GameObject enemy = GameObject.Find(enemyType.Name);
         Rigidbody2D enemyBody = enemy.GetComponent<Rigidbody2D>();
+        MonoBehaviour enemyScript = enemy.GetComponent<MonoBehaviour>();
         FieldInfo speed = enemyType.GetField("speed");
         FieldInfo facingLeft = enemyType.GetField("facingLeft");
+        // Another enemy of the type, far off, keeps its own body, animator, speed and facing.
+        GameObject other = (GameObject)typeof(Host).GetMethod("Enemy").MakeGenericMethod(enemyType, endWayType)
+            .Invoke(null, new object[] { -1000f });
 
         // Patrol, walking away from a player just out of reach: an idle of 3 to 7 s, then a walk of
         // 10 to 14 s at 3 to 7.
         player.transform.position = new Vector3(enemy.transform.position.x - 10.5f, 0, 0);
-        speed.SetValue(null, 0f);
-        facingLeft.SetValue(null, false);
+        speed.SetValue(enemyScript, 0f);
+        facingLeft.SetValue(enemyScript, false);
         float idle = 0;
-        for (; (float)speed.GetValue(null) == 0; idle += Host.FrameLength) Host.Frame();
+        for (; (float)speed.GetValue(enemyScript) == 0; idle += Host.FrameLength) Host.Frame();
         Assert.InRange(idle, 2.95f, 7.05f);
-        float walkSpeed = (float)speed.GetValue(null);
+        float walkSpeed = (float)speed.GetValue(enemyScript);
         Assert.InRange(walkSpeed, 3, 7);
         Host.Frame();
         Assert.Equal(walkSpeed, enemyBody.velocity.x);
         float walk = Host.FrameLength;
-        for (; (float)speed.GetValue(null) != 0; walk += Host.FrameLength) Host.Frame();
+        for (; (float)speed.GetValue(enemyScript) != 0; walk += Host.FrameLength) Host.Frame();
         Assert.InRange(walk, 9.95f, 14.05f);
 
         // Chase at 5 toward a player within 10 across, facing it; attack and stand within 2.
@@ -276,28 +287,29 @@ public class GameTests
 
         // The sensor turns the enemy when it leaves the Ground, and only then.
         GameObject sensor = GameObject.Find(endWayType.Name);
-        bool before = (bool)facingLeft.GetValue(null);
+        bool before = (bool)facingLeft.GetValue(enemyScript);
         Engine.Leave(sensor, GameObject.Find("Water"));
-        Assert.Equal(before, (bool)facingLeft.GetValue(null));
+        Assert.Equal(before, (bool)facingLeft.GetValue(enemyScript));
         Engine.Leave(sensor, GameObject.Find("Ground"));
-        Assert.Equal(!before, (bool)facingLeft.GetValue(null));
+        Assert.Equal(!before, (bool)facingLeft.GetValue(enemyScript));
+        Assert.True((bool)facingLeft.GetValue(other.GetComponent<MonoBehaviour>()));
     }
 
     [Fact]
     public void AttackAndDamageStatesHoldEnemyStill()
     {
         Rigidbody2D enemyBody = GameObject.Find("Enemy").GetComponent<Rigidbody2D>();
-        Enemy.speed = 3;
+        Animator enemyAnimator = enemyBody.GetComponent<Animator>();
         Host.Frame();
         Assert.NotEqual(0, enemyBody.velocity.x);
-        Enemy.arEnemy.SetBool("attack", true);
+        enemyAnimator.SetBool("attack", true);
         Host.PlayStates();
         Assert.Equal(0, enemyBody.velocity.x);
 
-        Enemy.arEnemy.SetBool("attack", false);
+        enemyAnimator.SetBool("attack", false);
         Host.Frame();
         Assert.NotEqual(0, enemyBody.velocity.x);
-        Enemy.arEnemy.SetTrigger("damage");
+        enemyAnimator.SetTrigger("damage");
         Host.PlayStates();
         Assert.Equal(0, enemyBody.velocity.x);
     }
