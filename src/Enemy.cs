@@ -40,7 +40,7 @@ public class Enemy : MonoBehaviour
             else
             {
                 arEnemy.SetBool("attack", false);
-                Transform();
+                Patrol();
             }
         }
         distanceBetweenPlayerAndEnemy.x = tmPlayer.position.x - this.transform.position.x;
@@ -102,7 +102,7 @@ public class Enemy : MonoBehaviour
             speed = 5;
         }
     }
-    void Transform()
+    void Patrol()
     {
         // Idle and walk countdowns alternate: idle reaching zero starts a 10 to 14 second walk at
         // speed 3 to 7, and walk reaching zero starts a 3 to 7 second idle at speed 0.

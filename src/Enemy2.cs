@@ -38,7 +38,7 @@ public class Enemy2 : MonoBehaviour
             else
             {
                 arEnemy.SetBool("attack", false);
-                Transform();
+                Patrol();
             }
         }
         distanceBetweenPlayerAndEnemy.x = tmPlayer.position.x - this.transform.position.x;
@@ -95,7 +95,7 @@ public class Enemy2 : MonoBehaviour
             speed = 5;
         }
     }
-    void Transform()
+    void Patrol()
     {
         // Timers alternate: idle out gives a 10 to 14 s walk at speed 3 to 7, walk out gives a 3
         // to 7 s idle at speed 0.

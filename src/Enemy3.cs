@@ -41,7 +41,7 @@ public class Enemy3 : MonoBehaviour
             else
             {
                 arEnemy.SetBool("attack", false);
-                Transform();
+                Patrol();
             }
         }
         distanceBetweenPlayerAndEnemy.x = tmPlayer.position.x - this.transform.position.x;
@@ -99,7 +99,7 @@ public class Enemy3 : MonoBehaviour
             speed = 5;
         }
     }
-    void Transform()
+    void Patrol()
     {
         // Alternates idle (3 to 7 s, speed 0) and walk (10 to 14 s, speed 3 to 7); integer Range
         // excludes the upper bound.

@@ -40,7 +40,7 @@ public class Enemy4 : MonoBehaviour
             else
             {
                 arEnemy.SetBool("attack", false);
-                Transform();
+                Patrol();
             }
         }
         distanceBetweenPlayerAndEnemy.x = tmPlayer.position.x - this.transform.position.x;
@@ -97,7 +97,7 @@ public class Enemy4 : MonoBehaviour
             speed = 5;
         }
     }
-    void Transform()
+    void Patrol()
     {
         // Idle runs 3 to 7 s at speed 0, walk 10 to 14 s at speed 3 to 7, each starting when the
         // other ends.

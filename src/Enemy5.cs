@@ -39,7 +39,7 @@ public class Enemy5 : MonoBehaviour
             else
             {
                 arEnemy.SetBool("attack", false);
-                Transform();
+                Patrol();
             }
         }
         distanceBetweenPlayerAndEnemy.x = tmPlayer.position.x - this.transform.position.x;
@@ -96,7 +96,7 @@ public class Enemy5 : MonoBehaviour
             speed = 5;
         }
     }
-    void Transform()
+    void Patrol()
     {
         // Idle of 3 to 7 s at speed 0 and walk of 10 to 14 s at speed 3 to 7 alternate.
         if (idle > 0)

@@ -39,7 +39,7 @@ public class Enemy6 : MonoBehaviour
             else
             {
                 arEnemy.SetBool("attack", false);
-                Transform();
+                Patrol();
             }
         }
         distanceBetweenPlayerAndEnemy.x = tmPlayer.position.x - this.transform.position.x;
@@ -96,7 +96,7 @@ public class Enemy6 : MonoBehaviour
             speed = 5;
         }
     }
-    void Transform()
+    void Patrol()
     {
         // Alternates a 3 to 7 s idle at speed 0 and a 10 to 14 s walk at speed 3 to 7.
         if (idle > 0)

@@ -39,7 +39,7 @@ public class Enemy7 : MonoBehaviour
             else
             {
                 arEnemy.SetBool("attack", false);
-                Transform();
+                Patrol();
             }
         }
         // The offset is updated even after death, so followingPlayer keeps changing.
@@ -96,7 +96,7 @@ public class Enemy7 : MonoBehaviour
     /// Alternates phases. When idle runs out it walks for 10 to 14 s at speed 3 to 7. When walk
     /// runs out it idles for 3 to 7 s at speed 0.
     /// </summary>
-    private void Transform()
+    private void Patrol()
     {
         if (idle > 0)
         {
