@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class EndWay4 : MonoBehaviour
 {
-    private void OnTriggerExit2D(Collider2D EndWay)
+    private void OnTriggerExit2D(Collider2D other)
     {
         // Leaving Ground flips the direction of the Enemy4 that carries this sensor.
-        if ( EndWay.gameObject.tag == "Ground")
+        if (other.gameObject.tag == "Ground")
         {
             Enemy4 enemy = GetComponentInParent<Enemy4>();
             enemy.facingLeft = !enemy.facingLeft;
