@@ -13,8 +13,6 @@ public class CongratulationsManager : MonoBehaviour
     }
     void Start()
     {
-        GameObject player = GameObject.Find("Player");
-        Player health1 = GetComponent<Player>();
     }
 
     void Update()

@@ -14,8 +14,6 @@ public class GameOverManager : MonoBehaviour
 
     void Start()
     {
-        GameObject myPlayer = GameObject.Find("Player");
-        Player player = GetComponent<Player>();
     }
     void Update()
     {
